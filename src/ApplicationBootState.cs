@@ -1,0 +1,10 @@
+using RenvaTra.ApplicationStates;
+using UnityEngine;
+
+class ApplicationBootState : ApplicationBaseState
+{
+    public override void Begin()
+    {
+        ChangeState(new ApplicationPreloadState());
+    }   
+}

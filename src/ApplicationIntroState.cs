@@ -1,0 +1,7 @@
+using RenvaTra.ApplicationStates;
+using UnityEngine;
+
+public class ApplicationIntroState : ApplicationBaseState
+{
+  
+}

@@ -1,0 +1,13 @@
+internal class ApplicationMatchSaveState : ApplicationBaseState
+{
+	public ApplicationMatchSaveState()
+	{
+
+	}
+
+	public override void Begin()
+	{
+		session.Save();
+		ChangeState(new ApplicationMatchEndState());
+	}
+}

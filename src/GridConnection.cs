@@ -1,0 +1,5 @@
+public class GridConnection
+{
+	public GridNode nodeA;
+	public GridNode nodeB;
+}
