@@ -1,11 +1,7 @@
 using UnityEngine;
 using RenvaTra;
 using RenvaTra.InCommon;
-using RenvaTra.StringSerialization;
 using RenvaTra.ProgrammableResource;
-using Hello.Structures;
-using Hello.Collision;
-using Mapping;
 
 public class ActionSettings : PRScriptableObject
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hello.Structures;
 
 public class ApplicationSettings
 {

@@ -1,8 +1,8 @@
 using UnityEngine;
-using RenvaTra.MVC;
 using RenvaTra.InCommon;
 using RenvaTra.ProgrammableValidation;
 using RenvaTra.ChainReaction;
+using RenvaTra.ProgrammableResource;
 
 public class Arena : PVMonobehaviour
 {

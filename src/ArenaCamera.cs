@@ -1,8 +1,6 @@
 using UnityEngine;
-using RenvaTra.IO;
 using RenvaTra.ChainReaction;
 using RenvaTra.InCommon;
-using RenvaTra.MVC;
 using RenvaTra.ProgrammableResource;
 using System;
 

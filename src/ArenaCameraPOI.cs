@@ -1,6 +1,5 @@
 using UnityEngine;
 using RenvaTra.InCommon;
-using RenvaTra.MVC;
 
 public class ArenaCameraPOI
 {

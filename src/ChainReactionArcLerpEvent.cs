@@ -2,7 +2,6 @@ using RenvaTra.ChainReaction;
 using System;
 using UnityEngine;
 using RenvaTra.InCommon;
-using RenvaTra.MVC;
 
 public class ChainReactionArcLerpEvent : IChainReactionEvent 
 {	

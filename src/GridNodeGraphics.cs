@@ -1,5 +1,4 @@
 using Hello;
-using Hello.Events;
 using Hello.Validation;
 using RenvaTra.ChainReaction;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Hello.Structures;
 using RenvaTra.ProgrammableResource;
 
 public static class LevelDatabase

@@ -1,7 +1,5 @@
 using UnityEngine;
 using RenvaTra;
-using RenvaTra.StringSerialization;
-using Hello.Structures;
 using JohJSON;
 
 public class LevelSaveData

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Text.RegularExpressions;
-using Hello.Structures;
 using RenvaTra.InCommon;
 using RenvaTra.ProgrammableResource;
 

@@ -1,8 +1,5 @@
 using System;
 using RenvaTra.ChainReaction;
-using Hello.Interpolation;
-using Hello.Structures;
-using Hello.Graphics;
 
 public class MatchEndView : LocalizedView
 {

@@ -3,7 +3,6 @@ using RenvaTra.ProgrammableResource;
 using UnityEngine;
 using System;
 using RenvaTra.ChainReaction;
-using Hello.Structures;
 
 public class MatchHUDView : LocalizedView
 {

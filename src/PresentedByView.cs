@@ -1,7 +1,4 @@
 using RenvaTra.ChainReaction;
-using Hello.Interpolation;
-using Hello.Structures;
-using Hello.Graphics;
 
 public class PresentedByView : View
 {

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using RenvaTra.ChainReaction;
-using Hello.Interpolation;
-using Hello.Structures;
-using Hello.Graphics;
 
 public class SelectLevelView : LocalizedView
 {

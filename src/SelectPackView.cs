@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RenvaTra.ChainReaction;
-using Hello.Interpolation;
-using Hello.Structures;
-using Hello.Graphics;
 
 public class SelectPackView : LocalizedView
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using RenvaTra;
 using RenvaTra.InCommon;
 using RenvaTra.ProgrammableResource;
-using Hello.Material.Light;
-using Hello.Structures;
 
 public class TeamMaterials : PRScriptableObject
 {

@@ -1,0 +1,6 @@
+namespace Hello.Validation
+{
+	public interface IValidatable
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace RenvaTra.ChainReaction
+{
+	public interface ITimeProvider
+	{
+		float Now();
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace RenvaTra.ProgrammableResource
+{
+	public interface IPRPool
+	{
+		bool exists { get; }
+
+		void CreatePool(Transform pPlaceToLive = null);
+	}
+}

@@ -1,0 +1,6 @@
+namespace RenvaTra.ProgrammableResource
+{
+	public interface IProgrammableResource
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace RenvaTra.ProgrammableValidation
+{
+	public interface IProgrammableValidatable
+	{
+	}
+}
