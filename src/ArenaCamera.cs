@@ -103,7 +103,7 @@ public class ArenaCamera : MonoBehaviour
         chain.AddAction(pOnComplete);
     }
 
-    public void ImmidiateToState(ArenaCameraTransition pTransition, Action pOnComplete)
+    public void ImmidiateToState(ArenaCameraTransition pTransition, Action pOnComplete = null)
     {
         chain.Clear();
         chain.AddAction(() => state = State.ANIMATION);

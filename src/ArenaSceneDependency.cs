@@ -16,7 +16,7 @@ class ArenaSceneDependency : SceneResourceDependency<Arena>
 
 	public override void Load()
 	{
-		BeginSceneLoad("Arena Scene");
+		BeginSceneLoad("Arena Scene", true);
 	}
 
 	public override bool isLoaded

@@ -46,7 +46,7 @@ public class MatchHUDView : LocalizedView
 		SetTurns(0);
 	}
 
-	public void SetSuperShots(int pAmount, bool pAnimate)
+	public void SetSuperShots(int pAmount, bool pAnimate = false)
 	{
 		if (pAnimate)
 			AnimateSuperShots(_superShots, pAmount);

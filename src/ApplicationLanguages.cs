@@ -1,0 +1,8 @@
+public static class ApplicationLanguages
+{
+	public enum Languages
+	{
+		ENGLISH,
+		CHINESE
+	}
+}
