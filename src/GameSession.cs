@@ -128,6 +128,7 @@ public class GameSession
 		
 		if (valid)
 		{
+			ball.controller.action = PlayerBase.State.SHOOT;
 			ball.Shoot(goal.GetRandomPosition(), goalkeeper);
 			levelComplete = true;
 		}

@@ -1,0 +1,4 @@
+public enum Directions
+{
+	NONE, WEST, NORTH, EAST, SOUTH,
+}

@@ -1,0 +1,4 @@
+public interface IStepAgent
+{
+	void Step(System.Action pOnComplete);
+}
