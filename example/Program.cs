@@ -11,5 +11,8 @@ class Program
 		Host.SetScene("Boot", () => new GameObject("ApplicationPortal", typeof(ApplicationPortal)));
 		Host.LoadScene("Boot");
 		Host.Frames(frames);
+
+		var portal = Object.FindObjectOfType<ApplicationPortal>();
+		System.Console.WriteLine(frames + " frames run; the game is in " + portal.statemachine.currentState.GetType().Name);
 	}
 }
