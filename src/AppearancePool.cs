@@ -1,21 +1,5 @@
-using RenvaTra.ProgrammableResource;
-
-public abstract class AppearancePool : PRPool<CharacterAppearance>
+public abstract class AppearancePool : ComponentPool<CharacterAppearance>
 {
-	public override void OnReturnedToPool(CharacterAppearance pInstance)
-	{
-		pInstance.gameObject.SetActive(false);
-		pInstance.transform.parent = poolHome.transform;
-	}
-
-	public override void OnFetchedFromPool(CharacterAppearance pInstance)
-	{
-		pInstance.gameObject.SetActive(true);
-	}
-
-	protected override void OnPoolCreated()
-	{
-	}
 }
 
 public class PlayerNormalAppearancePool : AppearancePool {}
