@@ -10,6 +10,11 @@ public class ApplicationPortal : MonoBehaviour
 
 	void Awake()
 	{
+		if (FindObjectOfType<ApplicationPortal>() != this)
+		{
+			Destroy(this);
+			return;
+		}
 		scene = Application.loadedLevelName;
 	}
 
