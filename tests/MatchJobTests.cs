@@ -9,12 +9,7 @@ public class MatchJobTests
 	static void Drag(Vector3 pFrom, Vector3 pTo)
 	{
 		Assert.True(Host.RunUntil(() => Game.In<ApplicationMatchPlayState>() && Game.Showing<MatchHUDView>() && Game.View<MatchHUDView>().uiCamera.enabled, 10), "input");
-		Host.SetMouse(Game.Screen(pFrom), true);
-		Host.Frame();
-		Host.SetMouse(Game.Screen(pTo), true);
-		Host.Frame();
-		Host.SetMouse(Game.Screen(pTo), false);
-		Host.Frame();
+		Game.Drag(pFrom, pTo);
 	}
 
 	static string Moves()

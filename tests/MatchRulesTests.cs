@@ -38,12 +38,7 @@ public class MatchRulesTests
 	bool Drag(Vector3 pA, Vector3 pB)
 	{
 		int n = _steps.Count;
-		Host.SetMouse(Game.Screen(pA), true);
-		Host.Frame();
-		Host.SetMouse(Game.Screen(pB), true);
-		Host.Frame();
-		Host.SetMouse(Game.Screen(pB), false);
-		Host.Frame();
+		Game.Drag(pA, pB);
 		if (_steps.Count == n)
 			return false;
 		Assert.True(Host.RunUntil(() => _input || _end != 0), "turn " + _steps.Count);

@@ -73,6 +73,17 @@ static class Game
 		Assert.True(Host.RunUntil(() => Host.Click(button.uiItem), 5), "click " + pPath);
 	}
 
+	// Presses at one point of the field, drags to another and releases there, a frame each.
+	public static void Drag(Vector3 pFrom, Vector3 pTo)
+	{
+		Host.SetMouse(Screen(pFrom), true);
+		Host.Frame();
+		Host.SetMouse(Screen(pTo), true);
+		Host.Frame();
+		Host.SetMouse(Screen(pTo), false);
+		Host.Frame();
+	}
+
 	public static void Key(KeyCode pKey)
 	{
 		Host.ReleaseKey(pKey);
