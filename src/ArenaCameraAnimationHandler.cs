@@ -118,6 +118,7 @@ public class ArenaCameraAnimationHandler
         _animation.Rewind();
 
         _onAnimationComplete = onComplete;
+        InvokeOnAnimationComplete();
     }
 
     public void AnimateToClipEnd(string clip, Action onComplete)

@@ -159,6 +159,7 @@ public class Ball : PVMonobehaviour, IStepAgent
 		if (_superShotParticles != null)
 		{
 			_superShotParticlePool.ReturnToPool(_superShotParticles);
+			_superShotParticles = null;
 		}
 	}
 

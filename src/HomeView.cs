@@ -33,7 +33,7 @@ public class HomeView : LocalizedView
 
 		if (xSprite != null)
 		{
-			xSprite.SetSprite(pSprite.spriteDefinitionID);
+			pSprite.Apply(xSprite);
 		}
 	}
 }

@@ -86,6 +86,7 @@ public static class MusicHandler
             _playingState = State;
 
             var go = new GameObject("MusicHandler");
+            GameObject.DontDestroyOnLoad(go);
             var instance = (MusicHandlerInstance)go.AddComponent(typeof(MusicHandlerInstance));
             instance.Music = this;
         }
@@ -121,6 +122,7 @@ public static class MusicHandler
         public void Stop()
         {
             _source.Stop();
+            _secondarySource.Stop();
         }
 
         private AudioSource CreateAudioSourceGameObject()

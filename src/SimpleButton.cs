@@ -28,7 +28,7 @@ public class SimpleButton : AbstractCustomButton {
     protected override void OnDown() {
         uiItem.enabled = false;
         _animationChain.Clear();
-        _animationChain.Add(new ChainReactionLerpEvent<Vector3>(transform.localScale, Vector3.one * scaleMax, 0.10f, Vector3.Lerp) { OnChange = pValue => { animationTarget.localScale = pValue; } });
+        _animationChain.Add(new ChainReactionLerpEvent<Vector3>(animationTarget.localScale, Vector3.one * scaleMax, 0.10f, Vector3.Lerp) { OnChange = pValue => { animationTarget.localScale = pValue; } });
         _animationChain.AddAction(() => uiItem.enabled = true);
 	}
 

@@ -36,7 +36,9 @@ public class ExtrasTests
 		Game.Click(Game.View<SelectTeamView>(), "*/Button Home");
 		Assert.Same(effect, Audio.Effects.GetAudioSourceByClip(click));
 
-		// The intro [0, 660380] runs on into the ambient loop [660380, 2313027]; one frame (1470 samples) may pass its end.
+		Host.SetScene("Empty", () => { });
+		Host.LoadScene("Empty");
+		// After a scene change the intro [0, 660380] runs on into the ambient loop [660380, 2313027]; one frame (1470 samples) may pass its end.
 		int loops = 0, last = main.timeSamples;
 		Assert.True(Host.RunUntil(() =>
 		{

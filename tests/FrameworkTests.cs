@@ -102,6 +102,15 @@ public class FrameworkTests
 	}
 
 	[Fact]
+	public void CrossfadeLeavesTheSourceThatPlayHandedOut()
+	{
+		var channel = new RenvaTra.Audio.Audio.Channel("Test", true);
+		AudioSource played = channel.Play(new AudioClip());
+		channel.Crossfade(new AudioClip(), 1, 1);
+		Assert.Null(played.GetComponent<RenvaTra.Audio.AudioFade>());
+	}
+
+	[Fact]
 	public void GetElementFindsStarPathsAndReportsWhatIsMissing()
 	{
 		Host.Reset();
@@ -162,5 +171,7 @@ public class FrameworkTests
 		Assert.Equal(new[] { "aL", "aU", "aU", "bL", "bU", "bU", "begin" }, _log);
 		machine.ChangeState(state);
 		Assert.Equal(8, _log.Count);
+		machine.ChangeState(null);
+		Assert.Null(machine.currentState);
 	}
 }

@@ -154,6 +154,8 @@ public class ScreenTests
 		Animator trophy = arena.Find("Trophies/Trophy-3").GetComponent<Animator>();
 		Animator fan = arena.Find("Extras/Supporter").GetComponent<Animator>();
 		Assert.Equal(50, Game.session.arena.arenaCamera.camera.fieldOfView);
+		Host.Frames(5);
+		Assert.Equal(ArenaCamera.State.NONE, Game.session.arena.arenaCamera.state);
 		Assert.Contains("ImmediateSpawn", fan.triggers);
 		Assert.True(Host.RunUntil(() => trophy.gameObject.activeSelf && trophy.triggers.Contains("SHOW"), 5));
 		Play();
