@@ -28,7 +28,7 @@ public class ApplicationHomeState : ApplicationBaseState
 
         var view = session.viewmanager.AddToActiveViews<HomeView>();
 
-        view.SetLanguageSprite(((LocaleSetting)PRDatabase.GetFirstAttribute<LocaleSetting>(p => p.language != session.locale.language)).sprite);
+        view.SetLanguageSprite(PRDatabase.GetFirstAttribute<LocaleSetting>(p => p.language != session.locale.language).sprite);
 
         view.buttonPlay.onClick = OnClickPlay;
         view.buttonMusic.onClick = OnClickMusic;

@@ -80,7 +80,7 @@ internal class ApplicationMatchRetryState : ApplicationBaseState
 		var xPopupView = session.viewmanager.AddToActiveViews<GenericPopupView>();
 		var xPopupFlow = new PopupFlow
 		{
-			identifier = "SuperShot",
+			identifier = GenericPopupView.SUPERSHOT,
 			title = GetText("Popup/SuperShotGift/Title"),
 			info = GetText("Popup/SuperShotGift/Info"),
 			OnContinue = () =>
@@ -99,7 +99,7 @@ internal class ApplicationMatchRetryState : ApplicationBaseState
 		var xPopupView = session.viewmanager.AddToActiveViews<GenericPopupView>();
 		var xPopupFlow = new PopupFlow
 		{
-			identifier = "SuperShot",
+			identifier = GenericPopupView.SUPERSHOT,
 			title = GetText("Popup/SuperShotUseHint/Title"),
 			info = GetText("Popup/SuperShotUseHint/Info"),
 			OnContinue = () =>

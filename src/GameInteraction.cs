@@ -162,8 +162,6 @@ public class GameInteraction
 
 	Vector3 FetchInput(Vector3 pPosition)
 	{
-		var rn_cam = Camera.main.ScreenPointToRay (pPosition);
-		
 		RaycastHit hit;
 
 		Ray ray = Camera.main.ScreenPointToRay(pPosition);

@@ -48,7 +48,7 @@ public class GameRunner : PVMonobehaviour
 			opponent.Dispose();
 		}
 		
-		(_session.goalkeeper as Goalkeeper).Dispose();
+		_session.goalkeeper.Dispose();
 
 		Destroy(this.gameObject);
 	}

@@ -79,9 +79,9 @@ public class GenericPopupView : LocalizedView
 
 	void ShowSection(string pKey)
 	{
-		foreach (var xGameObject in _sections)
+		foreach (var xSection in _sections)
 		{
-			xGameObject.Value.gameObject.SetActive(false);
+			xSection.Value.gameObject.SetActive(false);
 		}
 
 		if (_sections.ContainsKey(pKey))
@@ -104,7 +104,7 @@ public class GenericPopupView : LocalizedView
 	{
 		var xFlow = new PopupFlow
 		{
-			identifier = string.Format("{0}", pIdentifier),
+			identifier = pIdentifier,
 			title = GetText(string.Format("Popup/{0}/Title", pIdentifier)),
 			info = GetText(string.Format("Popup/{0}/Info", pIdentifier)),
 			extra = string.Empty,

@@ -57,7 +57,7 @@ public static class LevelDatabase
 		Debug.Log(string.Format("Save -> {0}", pData.ToString()));
 
 		PlayerPrefs.SetString(pData.identifier, pData.ToString());
-		pLevel.record = (pData.turns);
+		pLevel.record = pData.turns;
 	}
 
 	public static LevelPack GetPackByIndex(int pIndex)

@@ -172,7 +172,7 @@ public class LevelSettings : PRScriptableObject
 	{
 		TeamMaterials materials = RenvaTra.ProgrammableResource.PRDatabase.GetFirstAttribute<TeamMaterials>();
 
-		bool hasColorConflict = homeTeam.hasColorTag && (homeTeam.colorTag == awayTeam.colorTag) ? true : false;
+		bool hasColorConflict = homeTeam.hasColorTag && homeTeam.colorTag == awayTeam.colorTag;
 
 		if (pIsHomeTeam)
 		{

@@ -81,7 +81,7 @@ public static class MusicHandler
 
         public MusicWrapper()
         {
-            _setting = (AudioSetting)PRDatabase.GetFirstAttribute<AudioSetting>(p => p.name == "Music Loop");
+            _setting = PRDatabase.GetFirstAttribute<AudioSetting>(p => p.name == "Music Loop");
             State = MusicState.None;
             _playingState = State;
 

@@ -16,7 +16,7 @@ public class SimpleButton : AbstractCustomButton {
 	
 	protected override void OnValidateGUIElement(ValidationResultHandler pResultHandler)
 	{
-		_audioClick = (AudioSetting)PRDatabase.GetFirstAttribute<AudioSetting>(p=> p.name == "Click");
+		_audioClick = PRDatabase.GetFirstAttribute<AudioSetting>(p=> p.name == "Click");
 	}
 
     public void Reset()

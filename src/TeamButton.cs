@@ -13,6 +13,6 @@ public class TeamButton : SimpleButton {
 
     protected override Transform animationTarget
     {
-        get { return _flag.transform; }
+        get { return _flag; }
     }
 }
