@@ -19,14 +19,14 @@ public class ChainReactionArcLerpEvent : IChainReactionEvent
 	                                  Vector3 to, 
 	                                  float arcHeight,
 	                                  float duration,
-	                                  Action<Vector3> onComplete = null) 
+	                                  Action<Vector3> onChange = null) 
 	{
 		_time = 0;
 		_duration = duration;
 		_from = from;
 		_to = to;
 		_arcHeight = arcHeight;
-		OnChange = onComplete;
+		OnChange = onChange;
 	}
 	
 	void IChainReactionEvent.Update ()

@@ -192,16 +192,16 @@ public class GameSession
 	// Return: affected player
 	public Player GetInteractedPlayer(PlayerBase pPlayer, List<Player> pList)
 	{
-		foreach (var iNode in pList)
+		foreach (var player in pList)
 		{
-			if (iNode == pPlayer)
+			if (player == pPlayer)
 			{
 				continue;
 			}
 
-			if (Vector3.Distance(iNode.position, inputPosition) <= GameSettings.interactionReleaseLimit)
+			if (Vector3.Distance(player.position, inputPosition) <= GameSettings.interactionReleaseLimit)
 			{
-				return iNode;
+				return player;
 			}
 		}
 

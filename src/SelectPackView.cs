@@ -42,7 +42,7 @@ public class SelectPackView : LocalizedView
 			PackButton button = buttons[i];
 			LevelPack pack = LevelDatabase.GetPackByIndex(i);
 
-			button.onClick = OnClickLevelButton;
+			button.onClick = OnClickPackButton;
 
 			string title = GetText(string.Format("PackSelect/Pack-{0}", pack.index + 1));
 			string progress = string.Format("{0}/{1}", pack.GetCollectedStars(), pack.GetTotalStars());
@@ -64,7 +64,7 @@ public class SelectPackView : LocalizedView
 		}
 	}
 
-	private void OnClickLevelButton(SimpleButton pButton)
+	private void OnClickPackButton(SimpleButton pButton)
 	{
 		OnSelectPack(
 			buttons.FindIndex(delegate(PackButton p)

@@ -23,8 +23,8 @@ public class SelectTeamView : LocalizedView
 		{
 			for (int column = 1; column <= 6; column++)
 			{
-				TeamFlagButton level = GetElement<TeamFlagButton>(string.Format("*/TeamRow-{0}/TeamButton-{1}", row, column));
-				buttons.Add(level);
+				TeamFlagButton button = GetElement<TeamFlagButton>(string.Format("*/TeamRow-{0}/TeamButton-{1}", row, column));
+				buttons.Add(button);
 			}
 		}
 
