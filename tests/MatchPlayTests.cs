@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class MatchJobTests
+public class MatchPlayTests
 {
 	static readonly Vector3 Goal = new Vector3(30, 0, 0);
 
